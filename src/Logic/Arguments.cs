@@ -43,8 +43,7 @@ namespace SelroVik.LicenseActivator.Logic
 					// Only the first '=' is cut, so the value may itself contain '='.
 					licenseFilePath = argument.Substring(argument.IndexOf('=') + 1);
 					// A trailing backslash is ensured so callers can append a file name directly.
-					// An empty value becomes "\" and so passes the check below.
-					if (!licenseFilePath.EndsWith("\\"))
+					if (licenseFilePath != string.Empty && !licenseFilePath.EndsWith("\\"))
 					{
 						licenseFilePath += "\\";
 					}
@@ -73,14 +72,13 @@ namespace SelroVik.LicenseActivator.Logic
 			if (string.IsNullOrEmpty(ldsURL))
 			{
 				MessageBox.Show("Not enough arguments: -licserviceurl parameter was not supplied.", "License Activator", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				// Exits with code 0 even though this is an error.
-				Environment.Exit(0);
+				Environment.Exit(1);
 			}
 
 			if (string.IsNullOrEmpty(licenseFilePath))
 			{
 				MessageBox.Show("Not enough arguments: -outputpath parameter was not supplied.", "License Activator", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				Environment.Exit(0);
+				Environment.Exit(1);
 			}
 		}
 	}

@@ -60,7 +60,7 @@ namespace SelroVik.LicenseActivator.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Error copying License to license folder..
+        ///   Looks up a localized string similar to Error copying License to license folder. {0}.
         /// </summary>
         internal static string ERROR_COPYING {
             get {
@@ -87,7 +87,7 @@ namespace SelroVik.LicenseActivator.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to An unexpected error occured. Please try running the Lic Activator again. If problem persists contact X-Formation support..
+        ///   Looks up a localized string similar to An unexpected error occured (error {0}: {1}). Please try running the Lic Activator again. If problem persists contact X-Formation support..
         /// </summary>
         internal static string ERROR_UNEXPECTED_ERROR {
             get {
@@ -105,7 +105,7 @@ namespace SelroVik.LicenseActivator.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Activation succesful in mode of {0}. New License file - {1} - received and saved to license folder.
+        ///   Looks up a localized string similar to Activation succesful. New License file received and saved to license folder.
         ///
         ///Please restart all X-Formation applications.
         /// </summary>
