@@ -206,11 +206,11 @@ namespace SelroVik.LicenseActivator.Controls
                 throw new LDSCommunicationException(ex.Message);
             }
 
-            if (errorCode != 0)
+            if (errorCode != (int)LicServiceExceptionReason.Success)
             {
                 // Code 3 is reported as an invalid order ID. Other nonzero codes are shown with
                 // their number and their LicServiceExceptionReason name.
-                if (errorCode == 3)
+                if (errorCode == (int)LicServiceExceptionReason.ObjectNotFound)
                     throw new ApplicationException(Properties.Resources.ERROR_INVALID_ORDERID);
                 else
                     throw new ApplicationException(string.Format(Properties.Resources.ERROR_UNEXPECTED_ERROR, errorCode, ((LicServiceExceptionReason)errorCode).ToString()));
