@@ -233,16 +233,16 @@ namespace SelroVik.LicenseActivator.Controls
         /// </summary>
         private Hostid[] TranslateHostIDs(LMX_HOSTID[] lmxHostIDs, string hostidType)
         {
-            var hostidlList = new List<Hostid>();
+            var hostidList = new List<Hostid>();
             Hostid hostID;
             foreach (var lmxHostID in lmxHostIDs)
             {
                 hostID = new Hostid();
                 hostID.Type = hostidType;
                 hostID.Value = ConvertToString(lmxHostID.sValue);
-                hostidlList.Add(hostID);
+                hostidList.Add(hostID);
             }
-            return hostidlList.ToArray();
+            return hostidList.ToArray();
         }
 
         /// <summary>
