@@ -251,9 +251,7 @@ namespace SelroVik.LicenseActivator.Controls
         /// </summary>
         private String ConvertToString(Byte[] array)
         {
-            string hostidValue = BitConverter.ToString(array);
-            hostidValue = hostidValue.Replace("-", String.Empty);
-            return hostidValue;
+            return BitConverter.ToString(array).Replace("-", String.Empty);
         }
 
         private void lbtnCommError_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
