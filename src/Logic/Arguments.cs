@@ -1,7 +1,6 @@
 namespace SelroVik.LicenseActivator.Logic
 {
 	using System;
-	using System.Collections.Generic;
 	using System.Windows.Forms;
 
 	/// <summary>
@@ -59,13 +58,7 @@ namespace SelroVik.LicenseActivator.Logic
 					string hostIdTypesString = argument.Substring(argument.IndexOf('=') + 1);
 					// Empty pieces are kept; for example "a;;b" gives three entries. If the switch
 					// is absent, HostidTypes stays null.
-					string[] hostIdTypesArray = hostIdTypesString.Split(';');
-					List<string> hostIdTypesList = new List<string>();
-					foreach (string hostType in hostIdTypesArray)
-					{
-						hostIdTypesList.Add(hostType);
-					}
-					hostidTypes = hostIdTypesList.ToArray();
+					hostidTypes = hostIdTypesString.Split(';');
 				}
 			}
 
