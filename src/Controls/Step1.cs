@@ -229,7 +229,7 @@ namespace SelroVik.LicenseActivator.Controls
                 // Each fragment must be full: the controller alone accepts an empty one.
                 foreach (TextBox fragment in new TextBox[] { txtOrderID1, txtOrderID2, txtOrderID3, txtOrderID4 })
                 {
-                    if (fragment.Text.Length != 5 || !controller.FormatOrderIDFragment(fragment.Text))
+                    if (fragment.Text.Length != 5 || !controller.IsValidOrderIDFragment(fragment.Text))
                     {
                         ShowError(Properties.Resources.ORDER_ID_INCOMPLETE);
                         return;

@@ -14,7 +14,7 @@ namespace SelroVik.LicenseActivator.Logic
 		/// </summary>
 		/// <param name="input">The input to check</param>
 		/// <returns>True if the input is OK, false otherwise</returns>
-		public bool FormatOrderIDFragment(string input)
+		public bool IsValidOrderIDFragment(string input)
 		{
 			// An empty fragment counts as valid. A null input reaches Regex.Match, which throws.
 			if (input != string.Empty)

@@ -43,12 +43,12 @@ namespace SelroVik.LicenseActivator.Tests
         {
             var controller = new Step1Controller();
 
-            Assert.True(controller.FormatOrderIDFragment(""));
-            Assert.True(controller.FormatOrderIDFragment("AB12C"));
-            Assert.True(controller.FormatOrderIDFragment("AB1"));
-            Assert.False(controller.FormatOrderIDFragment("ab12c"));
-            Assert.False(controller.FormatOrderIDFragment("AB-2C"));
-            Assert.False(controller.FormatOrderIDFragment("AB12CD"));
+            Assert.True(controller.IsValidOrderIDFragment(""));
+            Assert.True(controller.IsValidOrderIDFragment("AB12C"));
+            Assert.True(controller.IsValidOrderIDFragment("AB1"));
+            Assert.False(controller.IsValidOrderIDFragment("ab12c"));
+            Assert.False(controller.IsValidOrderIDFragment("AB-2C"));
+            Assert.False(controller.IsValidOrderIDFragment("AB12CD"));
         }
     }
 }
